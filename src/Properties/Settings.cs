@@ -1,0 +1,8 @@
+namespace FallBingo.Properties
+{
+	sealed partial class Settings
+	{
+		public Settings() {
+		}
+	}
+}

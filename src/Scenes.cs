@@ -1,0 +1,7 @@
+namespace FallBingo
+{
+    enum Scenes
+    {
+        Game
+    }
+}
