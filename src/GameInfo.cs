@@ -10,7 +10,7 @@ using FallBingo.Task;
 
 namespace FallBingo
 {
-	class	GameInfo : IDisposable
+	partial class	GameInfo : IDisposable
 	{
 		public readonly FixTimer	Timer;
 		public readonly Key1		Key;

@@ -1,7 +1,0 @@
-namespace FallBingo
-{
-    enum Scenes
-    {
-        Game
-    }
-}
