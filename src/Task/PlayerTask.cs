@@ -66,7 +66,7 @@ namespace FallBingo.Task
 
 				if(info.MouseInput.IsPush(MouseInput.Button.Left))
 				{
-					int nowX = (activePos.X - info.Config.CagePos.X) / 64;
+					int nowX = Math.Max(0, Math.Min(Field.WIDTH - 1, (activePos.X - info.Config.CagePos.X) / 64));
 					int y = fields.BottomY(nowX);
 					if((y>0 && fields.CheckDown(nowX)) || firstFlag)
 					{
