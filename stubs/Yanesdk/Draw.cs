@@ -19,7 +19,6 @@ namespace Yanesdk.Draw
 
 		public int Load( string file )
 		{
-			Dispose();
 			var data = FileSys.Read( file );
 			if( data == null )
 				return 1;
