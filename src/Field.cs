@@ -126,7 +126,7 @@ namespace FallBingo
 			{
 				if( fields[x, i] != coin )
 				{
-					endCoin = fields[x, y];
+					endCoin = fields[x, i];
 					break;
 				}
 				count++;
@@ -158,7 +158,7 @@ namespace FallBingo
 			{
 				if( fields[i1, i2] != coin )
 				{
-					endCoin = fields[x, y];
+					endCoin = fields[i1, i2];
 					break;
 				}
 				count++;
@@ -189,7 +189,7 @@ namespace FallBingo
 			{
 				if( fields[i1, i2] != coin )
 				{
-					endCoin = fields[x, y];
+					endCoin = fields[i1, i2];
 					break;
 				}
 				count++;
@@ -220,7 +220,7 @@ namespace FallBingo
 			{
 				if( fields[i1, i2] != coin )
 				{
-					endCoin = fields[x, y];
+					endCoin = fields[i1, i2];
 					break;
 				}
 				count++;
@@ -251,7 +251,7 @@ namespace FallBingo
 			{
 				if( fields[i1, i2] != coin )
 				{
-					endCoin = fields[x, y];
+					endCoin = fields[i1, i2];
 					break;
 				}
 				count++;

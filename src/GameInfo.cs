@@ -78,7 +78,8 @@ namespace FallBingo
 			if( GameWindow != null )
 				GameWindow.Dispose();
 			Key.Dispose();
-			MouseInput.Dispose();
+			if( MouseInput != null )
+				MouseInput.Dispose();
 
 			TaskController.Dispose();
 

@@ -35,6 +35,8 @@ namespace FallBingo
 			{
 				info.TaskController.KillTask((int) Tasks.DrawPlayer);
 				info.TaskController.KillTask((int) Tasks.DrawBg);
+				info.TaskController.KillTask((int) Tasks.DrawCage);
+				info.TaskController.KillTask((int) Tasks.DrawWin);
 				info.TaskController.KillTask((int) Tasks.Player);
 				info.SceneController.ReturnScene();
 				return 1;

@@ -219,6 +219,23 @@ namespace FallBingo.Tests
 			Assert.False( field.CheckDown( 6 ) );
 		}
 
+		[Fact]
+		public void Field_DiagonalRunStoppedByTheOtherCoin_EndsOnThatCoin()
+		{
+			var field = new Field();
+			Fill( field, ".2...2./..1.1../......./..1.1../.2...2./......." );
+			Coin end;
+
+			Assert.Equal( 1, field.LDCatena( 3, 2, Coin.Player1, out end ) );
+			Assert.Equal( Coin.Player2, end );
+			Assert.Equal( 1, field.RDCatena( 3, 2, Coin.Player1, out end ) );
+			Assert.Equal( Coin.Player2, end );
+			Assert.Equal( 1, field.LUCatena( 3, 2, Coin.Player1, out end ) );
+			Assert.Equal( Coin.Player2, end );
+			Assert.Equal( 1, field.RUCatena( 3, 2, Coin.Player1, out end ) );
+			Assert.Equal( Coin.Player2, end );
+		}
+
 		[Theory]
 		[InlineData( "......./......./......./......./......./...1...", -1 )]
 		[InlineData( "......./......./......./......./......./1222...", 4 )]
