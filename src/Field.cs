@@ -266,7 +266,7 @@ namespace FallBingo
 		/// </summary>
 		public int BottomY( int i )
 		{
-			for( int j = 0; j < FallBingo.Field.HEIGHT; j++ )
+			for( int j = 0; j < HEIGHT; j++ )
 			{
 				if( fields[i, j] != Coin.None )
 				{
@@ -274,7 +274,7 @@ namespace FallBingo
 				}
 			}
 
-			return FallBingo.Field.HEIGHT;
+			return HEIGHT;
 		}
 
 		/// <summary>
@@ -282,11 +282,11 @@ namespace FallBingo
 		/// </summary>
 		public bool CheckDown( int i )
 		{
-			if( BottomY( i ) < FallBingo.Field.HEIGHT ) return true;
+			if( BottomY( i ) < HEIGHT ) return true;
 
-			if( i > 0 && BottomY( i - 1 ) < FallBingo.Field.HEIGHT ) return true;
+			if( i > 0 && BottomY( i - 1 ) < HEIGHT ) return true;
 
-			if( i < FallBingo.Field.WIDTH - 1 && BottomY( i + 1 ) < FallBingo.Field.HEIGHT ) return true;
+			if( i < WIDTH - 1 && BottomY( i + 1 ) < HEIGHT ) return true;
 
 			return false;
 		}
