@@ -50,11 +50,11 @@ namespace FallBingo
 			FpsTimer.Fps	= 30;
 			Config			= new Config();
 
-			TaskController.AddTask( new SystemTask(), 0 );
-			TaskController.AddTask( SceneController, 1 );
+			TaskController.AddTask( new SystemTask(), (int) Tasks.System );
+			TaskController.AddTask( SceneController, (int) Tasks.SceneControler );
 
-			TaskController.AddTask( new DrawStertTask(), 3 );
-			TaskController.AddTask( new DrawEndTask(), 8 );
+			TaskController.AddTask( new DrawStertTask(), (int) Tasks.DrawStert );
+			TaskController.AddTask( new DrawEndTask(), (int) Tasks.DrawEnd );
 
 			SceneController.JumpScene( Scenes.Game );
 

@@ -20,11 +20,11 @@ namespace FallBingo.Task.AI
 		{
 
 
-			long[] tateWeightP1 = new long[7];
-			long[] tateWeightP2 = new long[7];
-			int[] bottom = new int[7];
+			long[] tateWeightP1 = new long[Field.WIDTH];
+			long[] tateWeightP2 = new long[Field.WIDTH];
+			int[] bottom = new int[Field.WIDTH];
 
-			for( int y = 0; y < 7; ++y )
+			for( int y = 0; y < Field.WIDTH; ++y )
 			{
 				bottom[y] = fields.BottomY( y );
 				tateWeightP1[y] = LOW_MAX;
@@ -32,7 +32,7 @@ namespace FallBingo.Task.AI
 			}
 
 
-			for( int x = 0; x < 7; ++x )
+			for( int x = 0; x < Field.WIDTH; ++x )
 			{
 				if( fields.CheckDown( x ) == false )
 					continue;
@@ -145,8 +145,8 @@ namespace FallBingo.Task.AI
 				}
 			}
 
-			int[] targetP1 = new int[7];
-			int[] targetP2 = new int[7];
+			int[] targetP1 = new int[Field.WIDTH];
+			int[] targetP2 = new int[Field.WIDTH];
 
 			int targetP1Max = 0;
 			int targetP2Max = 0;
@@ -158,7 +158,7 @@ namespace FallBingo.Task.AI
 				{
 					int t1 = x;
 					int t2 = x;
-					for( int y = x + 1; y < 7; y++ )
+					for( int y = x + 1; y < Field.WIDTH; y++ )
 					{
 						if( tateWeightP1[t1] < tateWeightP1[y] )//自分が大きい
 						{
@@ -179,7 +179,7 @@ namespace FallBingo.Task.AI
 			targetP2Max = 0;
 			if( tateWeightP1[targetP1[0]] >= REACH )//リーチかできる手があるなら書き換える
 			{
-				for( int x = 1; x < 7; x++ )
+				for( int x = 1; x < Field.WIDTH; x++ )
 				{
 					if( tateWeightP1[targetP1[x]] >= REACH )
 						targetP1Max++;
@@ -189,7 +189,7 @@ namespace FallBingo.Task.AI
 			}
 			else if( tateWeightP1[targetP1[0]] >= 0 )//フツー
 			{
-				for( int x = 1; x < 7; x++ )
+				for( int x = 1; x < Field.WIDTH; x++ )
 				{
 					if( tateWeightP1[targetP1[x]] >= 0 )
 						targetP1Max++;
@@ -199,7 +199,7 @@ namespace FallBingo.Task.AI
 			}
 			else//どうにもならん
 			{
-				for( int x = 1; x < 7; x++ )
+				for( int x = 1; x < Field.WIDTH; x++ )
 				{
 					if( tateWeightP1[targetP1[x]] == LOW_MAX )
 						break;
@@ -210,7 +210,7 @@ namespace FallBingo.Task.AI
 
 			if( tateWeightP2[targetP2[0]] >= REACH )//リーチかできる手があるなら書き換える
 			{
-				for( int x = 1; x < 7; x++ )
+				for( int x = 1; x < Field.WIDTH; x++ )
 				{
 					if( tateWeightP2[targetP2[x]] >= REACH )
 						targetP2Max++;
@@ -220,7 +220,7 @@ namespace FallBingo.Task.AI
 			}
 			else if( tateWeightP2[targetP2[0]] >= 0 )//フツー
 			{
-				for( int x = 1; x < 7; x++ )
+				for( int x = 1; x < Field.WIDTH; x++ )
 				{
 					if( tateWeightP2[targetP2[x]] >= 0 )
 						targetP2Max++;
@@ -230,7 +230,7 @@ namespace FallBingo.Task.AI
 			}
 			else if( tateWeightP2[targetP2[0]] == -1 )//どちらもマイナス
 			{
-				for( int x = 1; x < 7; x++ )
+				for( int x = 1; x < Field.WIDTH; x++ )
 				{
 					if( tateWeightP2[targetP2[x]] >= -1 )
 						targetP2Max++;
@@ -240,7 +240,7 @@ namespace FallBingo.Task.AI
 			}
 			else//どちらもどうにもならん
 			{
-				for( int x = 1; x < 7; x++ )
+				for( int x = 1; x < Field.WIDTH; x++ )
 				{
 					if( tateWeightP2[targetP2[x]] == LOW_MAX )
 						break;

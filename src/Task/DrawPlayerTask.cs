@@ -49,9 +49,9 @@ namespace FallBingo.Task
 		void DrawCage(GameInfo info)
 		{
 			Point pos = info.Config.CagePos;
-			for (int x = 0; x < 7; x++)
+			for (int x = 0; x < Field.WIDTH; x++)
 			{
-				for (int y = 0; y < 6; y++)
+				for (int y = 0; y < Field.HEIGHT; y++)
 				{
 					int
 						screenX = pos.X + x * COIN_WIDTH,
