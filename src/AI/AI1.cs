@@ -24,11 +24,11 @@ namespace FallBingo.Task.AI
 			long[] tateWeightP2 = new long[Field.WIDTH];
 			int[] bottom = new int[Field.WIDTH];
 
-			for( int y = 0; y < Field.WIDTH; ++y )
+			for( int x = 0; x < Field.WIDTH; ++x )
 			{
-				bottom[y] = fields.BottomY( y );
-				tateWeightP1[y] = LOW_MAX;
-				tateWeightP2[y] = LOW_MAX;
+				bottom[x] = fields.BottomY( x );
+				tateWeightP1[x] = LOW_MAX;
+				tateWeightP2[x] = LOW_MAX;
 			}
 
 
@@ -43,28 +43,28 @@ namespace FallBingo.Task.AI
 					tateWeightP1[x] = GetWeight( Coin.Player1, bottom, x, fields.LCatena, fields.RCatena );
 					if( tateWeightP1[x] == 8 * 8 )
 					{
-						int lr = 0, lu = 0;
-						lr = fields.LCatena( x, bottom[x] - 1, Coin.Player1, out Coin lrc );
-						lu = fields.RCatena( x, bottom[x] - 1, Coin.Player1, out Coin ruc );
-						if( lrc == Coin.None && ruc == Coin.None )//上がブロックの場合は戻る、上に同じようなのがいたらだめ
+						int left = 0, right = 0;
+						left = fields.LCatena( x, bottom[x] - 1, Coin.Player1, out Coin leftEnd );
+						right = fields.RCatena( x, bottom[x] - 1, Coin.Player1, out Coin rightEnd );
+						if( leftEnd == Coin.None && rightEnd == Coin.None )//上がブロックの場合は戻る、上に同じようなのがいたらだめ
 						{
-							Coin pg = fields[x - lr - 1, bottom[x]];
-							Coin px = fields[x + lu + 1, bottom[x]];
-							if( pg != Coin.None && px != Coin.None )
+							Coin leftBelow = fields[x - left - 1, bottom[x]];
+							Coin rightBelow = fields[x + right + 1, bottom[x]];
+							if( leftBelow != Coin.None && rightBelow != Coin.None )
 								tateWeightP1[x] = CHECK_MATE;
 						}
 					}
 					tateWeightP2[x] = GetWeight( Coin.Player2, bottom, x, fields.LCatena, fields.RCatena );
 					if( tateWeightP2[x] == 8 * 8 )
 					{
-						int lr = 0, lu = 0;
-						lr = fields.LCatena( x, bottom[x] - 1, Coin.Player2, out Coin lrc );
-						lu = fields.RCatena( x, bottom[x] - 1, Coin.Player2, out Coin luc );
-						if( lrc == Coin.None && luc == Coin.None )//上がブロックの場合は戻る、上に同じようなのがいたらだめ
+						int left = 0, right = 0;
+						left = fields.LCatena( x, bottom[x] - 1, Coin.Player2, out Coin leftEnd );
+						right = fields.RCatena( x, bottom[x] - 1, Coin.Player2, out Coin rightEnd );
+						if( leftEnd == Coin.None && rightEnd == Coin.None )//上がブロックの場合は戻る、上に同じようなのがいたらだめ
 						{
-							Coin pg = fields[x - lr - 1, bottom[x]];
-							Coin px = fields[x + lu + 1, bottom[x]];
-							if( pg != Coin.None && px != Coin.None )
+							Coin leftBelow = fields[x - left - 1, bottom[x]];
+							Coin rightBelow = fields[x + right + 1, bottom[x]];
+							if( leftBelow != Coin.None && rightBelow != Coin.None )
 								tateWeightP2[x] = CHECK_MATE;
 						}
 					}
