@@ -43,7 +43,7 @@ namespace FallBingo.Task
 					int num;
 					if(player.ActiveCoin == Coin.Player1) num = 0;
 					else num = 1;
-					info.Screen.Blt(textureLoader.GetTexture(num),0x120,150);
+					info.Screen.Blt(textureLoader.GetTexture(num),288,150);
 					break;
 				case PlayerTask.States.Draw:
 					info.Screen.Blt(drawTexture,0,0);
